@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class Cake_SpoonManualMixer : MonoBehaviour {
+
+	public GameObject bowlItemAnchor;
+	bool canMove;
+	Vector2 currentPos, previousPos;
+
+	SoundController soundController;
+
+	void Start () 
+	{
+		soundController = FindObjectOfType<SoundController>();
+	}
+	
+	void Update () 
+	{
+		if (canMove) {
+			currentPos = Input.mousePosition;
+			// The sound plays only while the pointer is moving and stops as soon as it holds
+			// still.
+			if (currentPos != previousPos) {
+				soundController.PlayManualMixerSound ();
+				// The angle from the bowl anchor's screen position to the pointer sets the spoon's
+				// rotation about Vector3.down.
+				Vector3 diff = Input.mousePosition - Camera.main.WorldToScreenPoint (bowlItemAnchor.transform.position);
+
+				float rot_Z = Mathf.Atan2 (diff.y, diff.x) * Mathf.Rad2Deg;
+				bowlItemAnchor.transform.rotation = Quaternion.AngleAxis (rot_Z, Vector3.down);
+
+				previousPos = currentPos;
+			} else {
+				soundController.StopManualMixerSound ();
+			}
+		} 
+	}
+
+	void OnMouseDown() 
+	{
+		canMove = true;
+	}
+
+	void OnMouseUp() 
+	{
+		canMove = false;
+		soundController.StopManualMixerSound ();
+	}
+
+}
