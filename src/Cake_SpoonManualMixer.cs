@@ -3,7 +3,9 @@ using UnityEngine;
 public class Cake_SpoonManualMixer : MonoBehaviour {
 
 	public GameObject bowlItemAnchor;
+	public Cake_WoodenSpoon cakeWoodenSpoon;
 	bool canMove;
+	float previousRot, stirAngle;
 	Vector2 currentPos, previousPos;
 
 	SoundController soundController;
@@ -27,6 +29,14 @@ public class Cake_SpoonManualMixer : MonoBehaviour {
 
 				float rot_Z = Mathf.Atan2 (diff.y, diff.x) * Mathf.Rad2Deg;
 				bowlItemAnchor.transform.rotation = Quaternion.AngleAxis (rot_Z, Vector3.down);
+
+				// Each quarter turn of stirring melts the chocolate one step.
+				stirAngle += Mathf.Abs (Mathf.DeltaAngle (previousRot, rot_Z));
+				previousRot = rot_Z;
+				if (stirAngle >= 90f) {
+					stirAngle -= 90f;
+					cakeWoodenSpoon.MeltCount ();
+				}
 
 				previousPos = currentPos;
 			} else {

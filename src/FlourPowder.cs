@@ -26,7 +26,7 @@ public class FlourPowder : MonoBehaviour {
 	}
 
 	void OnMouseDown() {
-		if (!isDone && _manager._gameState == MANAGER_PizzaMaking.GameState.FlourIntoBowl) {
+		if (!isDone && _manager._gameState == MANAGER_PizzaMaking.GameState.FlourToCollander) {
 			iTween.RotateTo(gameObject, iTween.Hash("rotation", new Vector3(0, 0, 52f), "time", 0.4f,
 	             "islocal", true, "easetype", iTween.EaseType.linear));
 			canParticleEmit = true;

@@ -49,8 +49,8 @@ public class MixerBtn : MonoBehaviour {
 			canIgniteOff = false;
 			mat.SetTexture ("_MainTex", texButtonOff);
 			hintGO.SetActive (false);
-			// SendMessage calls MixerDoneE by name. Through SendMessage it is an ordinary call
-			// that returns the enumerator without starting the coroutine.
+			// SendMessage calls MixerDoneE by name; the engine starts the enumerator it returns
+			// as a coroutine.
 			_manager.SendMessage ("MixerDoneE");
 			_tweenRot.enabled = false;
             soundController.StopSauceBlenderSound();

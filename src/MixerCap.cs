@@ -40,8 +40,8 @@ public class MixerCap : MonoBehaviour {
 			// up-then-down move onto the mixer.
 			iTween.MoveTo (gameObject, iTween.Hash ("position", new Vector3 (0.134f, -0.071f, 0), "time", 0.5f, "delay",0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
 			hint.SetActive (false);
-			// SendMessage calls TransferMixtureE by name. Through SendMessage it is an ordinary
-			// call that returns the enumerator without starting the coroutine.
+			// SendMessage calls TransferMixtureE by name; the engine starts the enumerator it
+			// returns as a coroutine.
 			_manager.SendMessage ("TransferMixtureE");
 		}
 	}

@@ -204,6 +204,7 @@ public class Pizza_MainmenuManager : MonoBehaviour
 
 	public void Chartboost()
 	{
+		_adsController.SHOW_CHARTBOOST();
 	}
 
 	public void PrivacyPolicy()
