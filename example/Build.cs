@@ -12,6 +12,8 @@ public static class Build
 		if (parent != null)
 			go.transform.parent = parent;
 		go.transform.localPosition = position;
+		go.transform.localRotation = Quaternion.identity;
+		go.transform.localScale = Vector3.one;
 		go.SetActive(active);
 		return go;
 	}

@@ -83,7 +83,7 @@ public class Player
 				Press(true);
 				break;
 			case "up":
-				held?.up?.Invoke();
+				Handle(held?.up);
 				held = null;
 				Press(false);
 				break;
@@ -101,7 +101,7 @@ public class Player
 				if (Control(w[1], out var slider) && slider.slider != null)
 				{
 					slider.slider.value = Number(w[2]);
-					slider.changed();
+					Handle(slider.changed);
 				}
 				break;
 			case "send":
@@ -179,13 +179,26 @@ public class Player
 			return;
 		if (control.click != null)
 		{
-			control.click();
+			Handle(control.click);
 			Host.RunFrames(1);
 			return;
 		}
 		held = control;
-		control.down?.Invoke(number);
+		Handle(() => control.down?.Invoke(number));
 		Press(true, false);
+	}
+
+	/// <summary>Runs a UI handler as the event system would: an exception is logged and play goes on.</summary>
+	static void Handle(Action handler)
+	{
+		try
+		{
+			handler?.Invoke();
+		}
+		catch (Exception e)
+		{
+			Debug.LogError(e.GetType().Name + ": " + e.Message);
+		}
 	}
 
 	/// <summary>Two touches about the screen centre that move apart by the distance over 10 frames.</summary>
@@ -208,7 +221,8 @@ public class Player
 		if (go == null)
 			return;
 		var t = go.transform;
-		Print(go.name + " active=" + go.activeInHierarchy + " position=" + t.localPosition + " rotation=" + t.localEulerAngles + " scale=" + t.localScale);
+		Print(go.name + " active=" + go.activeInHierarchy + " position=" + t.localPosition + " rotation=" + t.localEulerAngles + " scale=" + t.localScale
+			+ (Screen(go.name, out var onScreen) && Camera.main.WorldToScreenPoint(t.position).z > 0f ? " screen=" + onScreen : ""));
 		foreach (var c in go.GetComponents<Component>().Where(c => !(c is Transform) && !(c is iTween)))
 		{
 			var fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)

@@ -46,7 +46,8 @@ public class MainmenuTests
 		Assert.True(p.Printed("[ad] SHOW_CHARTBOOST"));
 		p.Then("wait 3");
 		Assert.Equal(1f, image.fillAmount, 3);
-		Assert.True(p.Printed("[error] Scene 'PizzaMaking' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded."));
+		Assert.True(p.Printed("[scene] PizzaMaking"));
+		Assert.NotNull(p.Find("Manager").GetComponent<MANAGER_PizzaMaking>());
 	}
 
 	[Fact]

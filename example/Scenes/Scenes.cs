@@ -8,6 +8,7 @@ public static class Scenes
 	static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>
 	{
 		{ "PizzaMainmenu", PizzaMainmenu.Build },
+		{ "PizzaMaking", PizzaMaking.Build },
 	};
 
 	public static IEnumerable<string> Names => builders.Keys;
