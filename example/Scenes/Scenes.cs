@@ -9,6 +9,7 @@ public static class Scenes
 	{
 		{ "PizzaMainmenu", PizzaMainmenu.Build },
 		{ "PizzaMaking", PizzaMaking.Build },
+		{ "PanCake", PanCakeScene.Build },
 	};
 
 	public static IEnumerable<string> Names => builders.Keys;
