@@ -133,6 +133,11 @@ public class Player
 	{
 		if (!Controls.all.TryGetValue(name, out control))
 			Print("no control named " + name);
+		else if (control.shown != null && !control.shown.activeInHierarchy)
+		{
+			Print("control " + name + " is not shown");
+			control = null;
+		}
 		return control != null;
 	}
 

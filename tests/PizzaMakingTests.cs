@@ -293,7 +293,8 @@ public class PizzaSauceToFinishTests
 	[Fact]
 	public void DoneGoesToTheMenuWhosePlayComesBackToTheKitchen()
 	{
-		var p = Kitchen("ui Done", "wait 0.1");
+		var p = Kitchen("ui Done", "send Manager PizzaMadeE", "wait 8.5", "ui Done", "wait 0.1");
+		Assert.True(p.Printed("control Done is not shown"));
 		Assert.True(p.Printed("[scene] PizzaMainmenu"));
 		Assert.Null(p.Find("Manager"));
 		p.Then("ui Play", "wait 12");

@@ -26,14 +26,14 @@ public static class PizzaMainmenu
 		menu.imgOfPizza = Obj("PizzaImage", menu.loadingGO.transform).Add<Image>();
 		menu.imgOfPizza.fillAmount = 0f;
 
-		Controls.Button("Play", menu.PlayButtonMethod);
-		Controls.Button("RateUs", menu.RateUsButtonMethod);
-		Controls.Button("MoreGames", menu.MoreGamesButtonMethod);
-		Controls.Button("PrivacyPolicy", menu.PrivacyPolicy);
-		Controls.Button("UnitySimple", menu.UnitySimple);
-		Controls.Button("UnityRewarded", menu.UnityRewarded);
-		Controls.Button("Admob", menu.Admob);
-		Controls.Button("Chartboost", menu.Chartboost);
+		Controls.Button("Play", menu.playBtnGO, menu.PlayButtonMethod);
+		Controls.Button("RateUs", menu.rateUsBtnGO, menu.RateUsButtonMethod);
+		Controls.Button("MoreGames", menu.moreGameBtnGO, menu.MoreGamesButtonMethod);
+		Controls.Button("PrivacyPolicy", null, menu.PrivacyPolicy);
+		Controls.Button("UnitySimple", null, menu.UnitySimple);
+		Controls.Button("UnityRewarded", null, menu.UnityRewarded);
+		Controls.Button("Admob", null, menu.Admob);
+		Controls.Button("Chartboost", null, menu.Chartboost);
 
 		var pizzaChef = Obj("PizzaChef", Obj("PizzaChefStage", null, new Vector3(-4f, 0f, 2f)).transform);
 		pizzaChef.Add<PizzaCharacterAnimation>()._anim = pizzaChef.Add<Animator>();

@@ -42,7 +42,7 @@ public static class PizzaMaking
 
 		m.donePopup = Obj("DonePopup", null, default, false);
 		m.firework = Obj("Firework", null, default, false);
-		Controls.Button("Done", m.DoneButton);
+		Controls.Button("Done", m.donePopup, m.DoneButton);
 		foreach (var name in new[] { "Olive", "Tomato", "Mashrom", "Pepperoni", "Sauce" })
 		{
 			var mat = Mat(name);
@@ -283,7 +283,7 @@ public static class PizzaMaking
 	{
 		m.sideBarTopping = Obj("ToppingSidebar", null, new Vector3(300f, 0f, 0f), false);
 		m.doneBtnTopping = Obj("ToppingDoneButton", null, default, false);
-		Controls.Button("ToppingDone", m.ToppingDoneNowBake);
+		Controls.Button("ToppingDone", m.doneBtnTopping, m.ToppingDoneNowBake);
 		var ray = Obj("RayCastToPizza").Add<RayCastToPizza>();
 		ray.camera = camera;
 		var templates = Obj("ToppingTemplates").transform;
@@ -301,7 +301,7 @@ public static class PizzaMaking
 			button.keyToCheck = name;
 			button.videoIcon = Obj(name + "VideoIcon", button.transform);
 			button._manager = m;
-			Controls.Trigger(name, i => button.ObjectPointerDown(), button.ObjectPointerUp);
+			Controls.Trigger(name, button.gameObject, i => button.ObjectPointerDown(), button.ObjectPointerUp);
 		}
 
 		var cheese = Obj("CheeseButton", m.sideBarTopping.transform).Add<Pizza_TopDecoration>();
@@ -318,7 +318,7 @@ public static class PizzaMaking
 		var emitter = cheese._cheeseParticleEmitter = m.cheeseParticle.Add<CheeseParticleEmitter>();
 		emitter._ps = m.cheeseParticle.Add<ParticleSystem>();
 		emitter._tweenRot = Loop<TweenRotation>(m.cheeseParticle, new Vector3(0f, 360f, 0f));
-		Controls.Trigger("Cheese", i => cheese.ObjectPointerDown(), cheese.ObjectPointerUp);
+		Controls.Trigger("Cheese", cheese.gameObject, i => cheese.ObjectPointerDown(), cheese.ObjectPointerUp);
 	}
 
 	static void Oven()

@@ -9,6 +9,7 @@ public static class Scenes
 	{
 		{ "PizzaMainmenu", PizzaMainmenu.Build },
 		{ "PizzaMaking", PizzaMaking.Build },
+		{ "CupCake", CupCakeScene.Build },
 		{ "PanCake", PanCakeScene.Build },
 	};
 
