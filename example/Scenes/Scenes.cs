@@ -7,8 +7,8 @@ public static class Scenes
 {
 	static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>
 	{
-		{ "PizzaMainmenu", PizzaMainmenu.Build },
-		{ "PizzaMaking", PizzaMaking.Build },
+		{ "PizzaMainmenu", PizzaMainmenuScene.Build },
+		{ "PizzaMaking", PizzaMakingScene.Build },
 		{ "CupCake", CupCakeScene.Build },
 		{ "PanCake", PanCakeScene.Build },
 	};

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Build;
 
-public static class PizzaMaking
+public static class PizzaMakingScene
 {
 	static MANAGER_PizzaMaking m;
 	static Camera camera;

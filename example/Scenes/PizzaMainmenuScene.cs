@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Build;
 
-public static class PizzaMainmenu
+public static class PizzaMainmenuScene
 {
 	public static void Build()
 	{
