@@ -196,7 +196,6 @@ namespace UnityEngine
 
 		public static Color yellow => new Color(1f, 0.92f, 0.016f, 1f);
 		public static Color white => new Color(1f, 1f, 1f, 1f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 
 		public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}

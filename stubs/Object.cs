@@ -143,8 +143,6 @@ namespace UnityEngine
 					Engine.CallMessage(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -10,6 +10,7 @@ public static class Scenes
 		{ "PizzaMainmenu", PizzaMainmenuScene.Build },
 		{ "PizzaMaking", PizzaMakingScene.Build },
 		{ "CupCake", CupCakeScene.Build },
+		{ "Cake", CakeScene.Build },
 		{ "PanCake", PanCakeScene.Build },
 	};
 
