@@ -163,7 +163,6 @@ namespace UnityEngine
 			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 
-		public override string ToString() => string.Format("({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
 	}
 
 	public static class Mathf
@@ -196,8 +195,6 @@ namespace UnityEngine
 
 		public static Color yellow => new Color(1f, 0.92f, 0.016f, 1f);
 		public static Color white => new Color(1f, 1f, 1f, 1f);
-
-		public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}
 
 	public struct Ray

@@ -123,7 +123,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
-		public override string ToString() => gameObject == null ? GetType().Name : gameObject.name + " (" + GetType().Name + ")";
 	}
 
 	public class Behaviour : Component
