@@ -12,7 +12,7 @@ public class Cake_BakingPan : MonoBehaviour {
 	public bool canPullOutTray;
 	public Vector3 ovenFrontPos;
 	public Vector3 ovenInsidePos;
-	public Vector3 returningPos;
+	Vector3 returningPos;
 	public GameObject hintUp;
 	public GameObject hintDown;
 	public Cake_OvenDoor _cakeOvenDoor;

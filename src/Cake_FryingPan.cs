@@ -8,7 +8,7 @@ using System.Collections;
 public class Cake_FryingPan : MonoBehaviour {
 
 	public Vector3 pourPos;
-	public Vector3 returningPos;
+	Vector3 returningPos;
 	public GameObject chocolateInPan, chocolateInBowl;
 
 	SoundController soundController;

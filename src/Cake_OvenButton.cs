@@ -24,7 +24,6 @@ public class Cake_OvenButton : MonoBehaviour
 	public void CanStartOven() 
 	{
 		canIgniteOn = true;
-		hintGO.SendMessage ("OvenDoorBtnHintOn");
 	}
 
 	public void SwitchOffOven() 

@@ -4,7 +4,7 @@ public class Cake_SpoonManualMixer : MonoBehaviour {
 
 	public GameObject bowlItemAnchor;
 	public Cake_WoodenSpoon cakeWoodenSpoon;
-	bool canMove;
+	bool canMove, isStirStarted;
 	float previousRot, stirAngle;
 	Vector2 currentPos, previousPos;
 
@@ -30,7 +30,12 @@ public class Cake_SpoonManualMixer : MonoBehaviour {
 				float rot_Z = Mathf.Atan2 (diff.y, diff.x) * Mathf.Rad2Deg;
 				bowlItemAnchor.transform.rotation = Quaternion.AngleAxis (rot_Z, Vector3.down);
 
-				// Each quarter turn of stirring melts the chocolate one step.
+				// Each quarter turn of stirring melts the chocolate one step; a press's first frame
+				// only takes the angle the stirring is measured from.
+				if (!isStirStarted) {
+					isStirStarted = true;
+					previousRot = rot_Z;
+				}
 				stirAngle += Mathf.Abs (Mathf.DeltaAngle (previousRot, rot_Z));
 				previousRot = rot_Z;
 				if (stirAngle >= 90f) {
@@ -48,6 +53,7 @@ public class Cake_SpoonManualMixer : MonoBehaviour {
 	void OnMouseDown() 
 	{
 		canMove = true;
+		isStirStarted = false;
 	}
 
 	void OnMouseUp() 

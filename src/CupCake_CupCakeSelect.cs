@@ -2,12 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// A cup on the tray. EnableCup shows the chosen cup variant, only one at a time, and counts the
-/// choice with the manager.
+/// cup's first choice with the manager.
 /// </summary>
 public class CupCake_CupCakeSelect : MonoBehaviour
 {
 	public GameObject[] cups;
 	public CupCake_Manager _cupCakeManager;
+	bool isSelected;
 
 	public void EnableCup(int selectCup)
 	{
@@ -16,6 +17,11 @@ public class CupCake_CupCakeSelect : MonoBehaviour
 			cups[i].SetActive(false);
 		}
 		cups[selectCup].SetActive(true);
-		_cupCakeManager.CupCakeSelected();
+		// A cup counts once; choosing it again only changes its paper.
+		if (!isSelected)
+		{
+			isSelected = true;
+			_cupCakeManager.CupCakeSelected();
+		}
 	}
 }

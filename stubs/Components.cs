@@ -1,6 +1,7 @@
 // Stand-in for the rest of the Unity API the scripts touch: logging, scenes, PlayerPrefs, materials and
 // textures, lights, particles, animation, audio and the webcam. No renderer and no sound: what would be
-// seen or heard is printed as a line for the host part to read ([sound], [anim], [url], [scene]).
+// seen or heard is printed as a line for the host part to read ([sound], [anim], [texture], [color], [particles],
+// [url], [scene]).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -55,12 +56,28 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		public Color color = Color.white;
+		Color shownColor = Color.white;
 
 		public Material(string name) { this.name = name; }
 
+		public Color color
+		{
+			get => shownColor;
+			set
+			{
+				shownColor = value;
+				Engine.Print("[color] " + name + " alpha " + value.a);
+			}
+		}
+
 		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-		public void SetTexture(string property, Texture texture) => textures[property] = texture;
+
+		public void SetTexture(string property, Texture texture)
+		{
+			textures[property] = texture;
+			Engine.Print("[texture] " + name + " " + texture);
+		}
+
 		public Texture GetTexture(string property) => textures.TryGetValue(property, out var t) ? t : null;
 	}
 
@@ -82,11 +99,20 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public int emitted { get; private set; }
 
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
-		public void Emit(int count) => emitted += count;
+		public void Play()
+		{
+			isPlaying = true;
+			Engine.Print("[particles] " + gameObject.name + " play");
+		}
+
+		public void Stop()
+		{
+			isPlaying = false;
+			Engine.Print("[particles] " + gameObject.name + " stop");
+		}
+
+		public void Emit(int count) => Engine.Print("[particles] " + gameObject.name + " emit " + count);
 	}
 
 	public class Animator : Behaviour

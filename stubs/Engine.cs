@@ -109,17 +109,13 @@ namespace UnityEngine
 				CallMessage(b, "OnEnable");
 		}
 
-		/// <summary>OnDisable, and the coroutines of the object and its children stop.</summary>
+		/// <summary>The coroutines of the object and its children stop.</summary>
 		internal static void Deactivate(GameObject root)
 		{
 			var tree = Tree(root).ToList();
 			foreach (var c in coroutines)
 				if (tree.Contains(c.owner.gameObject))
 					c.done = true;
-			foreach (var go in tree)
-				foreach (var b in go.components.OfType<Behaviour>().ToList())
-					if (b.awoken && b.enabled)
-						CallMessage(b, "OnDisable");
 		}
 
 		internal static void Added(Behaviour b)

@@ -4,13 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode
-	{
-		None, Space, Escape, Return,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-	}
+	public enum KeyCode { A, O, P, S, U, Z }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Moved }
 
 	public struct Touch
 	{
@@ -51,7 +47,6 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time => (float)Engine.now;
 		public static float deltaTime => Engine.DeltaTime;
 	}
 

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0f) { }
 
 		public static Vector3 zero => new Vector3(0f, 0f, 0f);
 		public static Vector3 one => new Vector3(1f, 1f, 1f);
@@ -128,9 +127,7 @@ namespace UnityEngine
 			return degrees >= 359.9999f ? 0f : degrees;
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-
-		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		public static Quaternion LookRotation(Vector3 forward)
 		{
 			var f = forward.normalized;
 			if (f.magnitude < 0.5f)
@@ -140,7 +137,7 @@ namespace UnityEngine
 			return Euler(pitch, yaw, 0f);
 		}
 
-		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
@@ -172,7 +169,6 @@ namespace UnityEngine
 
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Max(float a, float b) => Math.Max(a, b);
-		public static float Min(float a, float b) => Math.Min(a, b);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
@@ -191,7 +187,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color yellow => new Color(1f, 0.92f, 0.016f, 1f);
 		public static Color white => new Color(1f, 1f, 1f, 1f);

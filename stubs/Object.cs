@@ -31,14 +31,7 @@ namespace UnityEngine
 				Engine.pendingDestroy.Add(obj);
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			if (original is GameObject go)
-				return Engine.Clone(go) as T;
-			var component = original as Component;
-			var copy = Engine.Clone(component.gameObject);
-			return copy.components[component.gameObject.components.IndexOf(component)] as T;
-		}
+		public static GameObject Instantiate(GameObject original) => Engine.Clone(original);
 
 		public static T FindObjectOfType<T>() where T : Object => FindObjectOfType(typeof(T)) as T;
 
@@ -60,8 +53,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		public Transform transform { get; }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -107,16 +98,13 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null);
 		public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value);
-
-		/// <summary>The first active object with that name.</summary>
-		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 	}
 
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public new string name { get => gameObject.name; set => gameObject.name = value; }
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -138,8 +126,8 @@ namespace UnityEngine
 				if (_enabled == value)
 					return;
 				_enabled = value;
-				if (awoken && gameObject.activeInHierarchy)
-					Engine.CallMessage(this, value ? "OnEnable" : "OnDisable");
+				if (value && awoken && gameObject.activeInHierarchy)
+					Engine.CallMessage(this, "OnEnable");
 			}
 		}
 	}

@@ -76,7 +76,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform => collider == null ? null : collider.transform;
 	}
 
@@ -96,7 +95,7 @@ namespace UnityEngine
 				if (Enter(ray, min, max, out float distance) && distance < best)
 				{
 					best = distance;
-					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(distance), distance = distance };
+					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(distance) };
 				}
 			}
 			return hitInfo.collider != null;

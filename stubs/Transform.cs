@@ -30,7 +30,7 @@ namespace UnityEngine
 			set => _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
 
 		/// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
@@ -55,7 +55,7 @@ namespace UnityEngine
 		public Transform FindChild(string childName) => children.Find(c => c.gameObject.name == childName);
 
 		public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
-		public Vector3 InverseTransformPoint(Vector3 point) => Divide(Quaternion.Inverse(rotation) * (point - position), lossyScale);
+		Vector3 InverseTransformPoint(Vector3 point) => Divide(Quaternion.Inverse(rotation) * (point - position), lossyScale);
 
 		public void LookAt(Vector3 worldPosition)
 		{

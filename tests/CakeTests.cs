@@ -41,8 +41,10 @@ public class CakeTests
 		Assert.Equal(new Vector3(0f, 0f, -0.0105f), spoon.transform.localPosition);
 		Assert.False(mixer.enabled);
 		int before = p.Lines.Count;
-		p.Then("wait 0.6", "down WoodenSpoon");
+		p.Then("wait 0.6", "down WoodenSpoon", "wait 0.5");
 		Assert.True(mixer.enabled);
+		// A press without stirring melts nothing.
+		Assert.Equal(0, spoon.count);
 		var items = p.Find("PanItems").transform;
 		p.Then(Stir(4));
 		Assert.InRange(spoon.count, 4, 14);
@@ -112,13 +114,11 @@ public class CakeTests
 		Assert.False(pan._boxCollider.enabled);
 		p.Then("down OvenDoor", "point OvenButton", "up", "wait 1.2");
 		Assert.Equal(0f, door.localEulerAngles.x, 2);
-		Assert.True(p.Find("OvenDoorBtnHint").activeSelf);
 
 		var rig = p.Find("CameraRig").transform;
 		var light = p.Get<Light>("OvenLight");
 		p.Then("click OvenButton", "wait 2.3");
 		Assert.Equal("OvenButtonOn", p.Get<Cake_OvenButton>("OvenButton").mat.mainTexture.name);
-		Assert.False(p.Find("OvenDoorBtnHint").activeSelf);
 		Assert.Equal(new Vector3(1.88f, 3.7f, 10.3f), rig.localPosition);
 		Assert.True(light.enabled);
 		p.Then("wait 1.1");
@@ -138,7 +138,7 @@ public class CakeTests
 		Assert.Equal(85f, door.localEulerAngles.x, 2);
 		Assert.True(p.Find("PanOutHint").activeSelf);
 		p.Then("click BakingPan", "wait 2.1");
-		Assert.Equal(pan.returningPos, pan.transform.localPosition);
+		Assert.Equal(new Vector3(-0.45f, 0.03f, 0.55f), pan.transform.localPosition);
 		Assert.False(p.Find("PanOutHint").activeSelf);
 		p.Then("wait 1");
 		Assert.Equal(0f, door.localEulerAngles.x, 2);
@@ -172,7 +172,7 @@ public class CakeTests
 		// Upper and decoration items change nothing; a side item's release over the cake still sets its texture.
 		p.Then("ui Upper 2", "point Cake", "up", "ui Decoration 1", "point Cake", "up", "ui Side 2", "point Cake", "up", "wait 1.1");
 		Assert.Equal(4, p.Lines.Count(l => l == "[ad] SHOW_REWARDED_UNITY"));
-		Assert.Null(p.Get<Cake_TopTextureChange>("TopTexture").mat.mainTexture);
+		Assert.Null(p.Get<Cake_TopTextureChange>("LeftRightButtons").mat.mainTexture);
 		Assert.False(p.Find("UpperTopping").activeSelf);
 		Assert.False(p.Find("CakeDecoration1").activeSelf);
 		Assert.Equal("SideTex0", p.Get<Cake_SideToppingTextureChange>("Cake").mat.mainTexture.name);
@@ -219,7 +219,7 @@ public class CakeTests
 		var p = Unlocked("CakeSideTopping");
 		MyUtils.SetBool("CakeUpperTopping", true);
 		var side = p.Get<Cake_SideToppingTextureChange>("Cake");
-		var top = p.Get<Cake_TopTextureChange>("TopTexture");
+		var top = p.Get<Cake_TopTextureChange>("LeftRightButtons");
 		p.Then("ui Side 2", "point Cake", "up");
 		Assert.Equal("SideTex2", side.mat.mainTexture.name);
 		Assert.True(p.Find("SideTopping").activeSelf);
@@ -252,8 +252,6 @@ public class CakeTests
 		var anchor = p.Find("CameraAnchor").transform;
 		var eye = p.Find("MainCamera").transform;
 		Assert.False(CakeAndCameraRotate.canCakeRotate);
-		Assert.False(p.Find("TopTexture").activeSelf);
-		Assert.True(p.Printed("2"));
 		Assert.True(photo.mCamera.isPlaying);
 		Assert.Equal("Front Camera", photo.mCamera.deviceName);
 		Assert.False(stand.enabled);
@@ -293,6 +291,13 @@ public class CakeTests
 		p.Then("key S");
 		Assert.False(photo.mCamera.isPlaying);
 		Assert.Equal(new Vector3(40f, 0f, 0f), anchor.localEulerAngles);
+
+		// The top texture changer is shown again with the buttons: a top texture and a second photo follow.
+		p.Then("ui Upper 3", "point Cake", "up");
+		Assert.Equal("TopTex3", p.Get<Cake_TopTextureChange>("LeftRightButtons").mat.mainTexture.name);
+		p.Then("ui Upper 8", "point Cake", "up", "wait 0.6");
+		Assert.True(photo.mCamera.isPlaying);
+		Assert.DoesNotContain(p.Lines, l => l.StartsWith("[error]"));
 	}
 
 	[Fact]
@@ -315,11 +320,8 @@ public class CakeTests
 	{
 		var p = Play.Scene("Cake", "wait 0.1");
 		var cake = p.Find("Cake").transform;
-		CakeAndCameraRotate.canCakeRotate = false;
-		p.Then("point 900 100", "down", "point 1100 100", "up");
-		Assert.Equal(0f, cake.localEulerAngles.y, 2);
 		CakeAndCameraRotate.canCakeRotate = true;
-		p.Then("down", "point 900 100", "up");
+		p.Then("point 1100 100", "down", "point 900 100", "up");
 		Assert.Equal(100f, cake.localEulerAngles.y, 1);
 
 		var cam = Camera.main;

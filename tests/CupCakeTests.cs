@@ -85,7 +85,10 @@ public class CupCakeTests
 		Assert.True(On(p, "CupCake3Paper1"));
 		Assert.False(p.Printed("Now fill with mixture"));
 
+		// A cup chosen again counts once: the filling waits for the fourth cup.
 		p.Then(Drop(1, 4));
+		Assert.False(p.Printed("Now fill with mixture"));
+		p.Then(Drop(2, 2));
 		Assert.True(p.Printed("Now fill with mixture"));
 		Near(new Vector3(300f, 0f, 0f), T(p, "CupSidebar").localPosition);
 		At(p, "CamPastryBagToCup");

@@ -8,9 +8,13 @@ public class PanCakeTests
 	static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.001f, expected + " != " + actual);
 
 	[Fact]
-	public void BatterIsDraggedOntoThePanPouredAndThePanTakesTheCameraToTheStove()
+	public void BatterIsDraggedOntoThePanPouredAndThePanTakesTheCameraToTheStoveWhereThePancakeBakes()
 	{
-		var p = Play.Scene("PanCake", "send Bowl GetControl", "wait 2.6");
+		// The stove does not light before the pan has control.
+		var p = Play.Scene("PanCake", "wait 0.1", "click Stove", "send Bowl GetControl", "wait 2.6");
+		var stove = p.Get<PanCake_StoveIgnitor>("Stove");
+		Assert.False(p.Find("Flame").activeSelf);
+		Assert.False(p.Printed("[sound] play stoveOn"));
 		var rig = p.Find("CameraRig").transform;
 		var bowl = p.Find("Bowl").transform;
 		Near(new Vector3(8.32f, 5.88f, 7.76f), rig.position);
@@ -34,19 +38,10 @@ public class PanCakeTests
 
 		p.Then("wait 1.5");
 		Near(p.Find("StoveCamPos").transform.position, rig.position);
-		Assert.True(p.Get<PanCake_StoveIgnitor>("Stove").canControl);
+		Assert.True(stove.canControl);
 		Assert.True(p.Find("OvenBtnHint").activeSelf);
-	}
 
-	[Fact]
-	public void StoveLightsOnlyOnceThePanHasControlAndThePancakeBakes()
-	{
-		var p = Play.Scene("PanCake", "wait 0.1", "click Stove");
-		var stove = p.Get<PanCake_StoveIgnitor>("Stove");
-		Assert.False(p.Find("Flame").activeSelf);
-		Assert.False(p.Printed("[sound] play stoveOn"));
-
-		p.Then("send Bowl GetControl", "wait 2.6", "send Bowl CanTransferMixture", "wait 0.6", "down Bowl", "point Pan", "up", "wait 12.5", "click Stove");
+		p.Then("click Stove");
 		Assert.True(p.Find("Flame").activeSelf);
 		Assert.Equal("StoveButtonOn", stove.mat.mainTexture.name);
 		Assert.True(p.Printed("[sound] play stoveOn"));

@@ -130,7 +130,8 @@ public static class CakeScene
 		photo.leftRightButtons = Obj("LeftRightButtons");
 		Controls.Button("Capture", cameraUI, photo.Capture);
 		Controls.Button("Flip", cameraUI, photo.CameraFlip);
-		var top = Obj("TopTexture").Add<Cake_TopTextureChange>();
+		// The photo hides the top texture changer's object; Capture shows it again with the left and right buttons.
+		var top = photo.leftRightButtons.Add<Cake_TopTextureChange>();
 		top.mat = Mat("CakeTop");
 		top.tex = Textures("TopTex", 8);
 		top.cameraPlane = plane;

@@ -174,7 +174,6 @@ public static class CupCakeScene
 		button.texButtonOff = Tex("OvenButtonOff");
 		button.texButtonOn = Tex("OvenButtonOn");
 		button.mat = Mat("OvenButton");
-		button.mat.mainTexture = button.texButtonOff;
 		button._cupCakeOvenDoor = door;
 		button.hintGO = hints;
 		door._cakeOvenButton = button;

@@ -53,7 +53,6 @@ public static class PanCakeScene
 		stove.fireFlameGO = Obj("Flame", stove.transform, new Vector3(0f, 0.08f, 0.45f), false);
 		stove.texButtonOn = Tex("StoveButtonOn");
 		stove.mat = Mat("StoveButton");
-		stove.mat.mainTexture = Tex("StoveButtonOff");
 		stove._panCakeFryingPan = fryingPan;
 		stove.hintGO = hints;
 		fryingPan._panCakeStoveIgnitor = stove;

@@ -45,11 +45,8 @@ public static class PizzaMakingScene
 		Controls.Button("Done", m.donePopup, m.DoneButton);
 		foreach (var name in new[] { "Olive", "Tomato", "Mashrom", "Pepperoni", "Sauce" })
 		{
-			var mat = Mat(name);
-			var normal = Tex(name + "Normal");
-			mat.mainTexture = normal;
-			Set("mat" + name, mat);
-			Set(name.ToLower() + "Normal", normal);
+			Set("mat" + name, Mat(name));
+			Set(name.ToLower() + "Normal", Tex(name + "Normal"));
 			Set(name.ToLower() + "Baked", Tex(name + "Baked"));
 		}
 	}
