@@ -68,9 +68,9 @@ public class Cake_OvenDoor : MonoBehaviour {
 		//Upward Drag
 		else if (canOperate && mouseDown && !dragUp) {
 			currentPos = Input.mousePosition;
-			// This fires for any move under +15 pixels, so a still press or a small upward move
-			// also closes the door; dragDown must already be true.
-			if (currentPos.y - previousPos.y < 15f && dragDown && !isAnimating) {
+			// A rise of more than 15 pixels since the press closes the door; dragDown must already
+			// be true.
+			if (currentPos.y - previousPos.y > 15f && dragDown && !isAnimating) {
 				dragUp = true;
 				isAnimating = true;
 				mouseDown = false;

@@ -95,9 +95,7 @@ public class CupCake_Manager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		iTween.MoveTo(cameraGO.gameObject,iTween.Hash("position",new Vector3(camFryingPan.localPosition.x,camFryingPan.localPosition.y,camFryingPan.localPosition.z),"time",1f,"islocal",true,"easetype",iTween.EaseType.linear));
-		// Quaternion x, y and z are passed here as Euler angles, so the camera does not turn to
-		// the marker's shown angles; CamSugarBoxE uses localEulerAngles instead.
-		iTween.RotateTo(cameraGO.gameObject,iTween.Hash("rotation",new Vector3(camFryingPan.localRotation.x,camFryingPan.localRotation.y,camFryingPan.localRotation.z),"time",1f,"islocal",true,"easetype",iTween.EaseType.linear));
+		iTween.RotateTo(cameraGO.gameObject,iTween.Hash("rotation",new Vector3(camFryingPan.localEulerAngles.x,camFryingPan.localEulerAngles.y,camFryingPan.localEulerAngles.z),"time",1f,"islocal",true,"easetype",iTween.EaseType.linear));
 
 		yield return new WaitForSeconds(1f);
 		hintGO.SendMessage("OvenBtnHintOn");
@@ -120,7 +118,7 @@ public class CupCake_Manager : MonoBehaviour
 		bakingTray.SetActive(true);
 		yield return new WaitForSeconds(0.1f);
 		iTween.MoveTo(cameraGO.gameObject,iTween.Hash("position",new Vector3(camCupSelection.localPosition.x,camCupSelection.localPosition.y,camCupSelection.localPosition.z),"time",1f,"islocal",true,"easetype",iTween.EaseType.linear));
-		iTween.RotateTo(cameraGO.gameObject,iTween.Hash("rotation",new Vector3(camCupSelection.localRotation.x,camCupSelection.localRotation.y,camCupSelection.localRotation.z),"time",1f,"islocal",true,"easetype",iTween.EaseType.linear));
+		iTween.RotateTo(cameraGO.gameObject,iTween.Hash("rotation",new Vector3(camCupSelection.localEulerAngles.x,camCupSelection.localEulerAngles.y,camCupSelection.localEulerAngles.z),"time",1f,"islocal",true,"easetype",iTween.EaseType.linear));
 		cupSelectSideBar.SetActive(true);
 	}
 
@@ -252,7 +250,7 @@ public class CupCake_Manager : MonoBehaviour
 		iTween.MoveTo(cupSelectSideBar.gameObject,iTween.Hash("position",new Vector3(300,0,0),"time",0.4f,"islocal",true,"easetype",iTween.EaseType.linear));
 		yield return new WaitForSeconds(0.5f);
 		iTween.MoveTo(cameraGO.gameObject,iTween.Hash("position",new Vector3(camPastryBagToCup.localPosition.x,camPastryBagToCup.localPosition.y,camPastryBagToCup.localPosition.z),"time",0.3f,"islocal",true,"easetype",iTween.EaseType.linear));
-		iTween.RotateTo(cameraGO.gameObject,iTween.Hash("rotation",new Vector3(camPastryBagToCup.localRotation.x,camPastryBagToCup.localRotation.y,camPastryBagToCup.localRotation.z),"time",0.3f,"islocal",true,"easetype",iTween.EaseType.linear));
+		iTween.RotateTo(cameraGO.gameObject,iTween.Hash("rotation",new Vector3(camPastryBagToCup.localEulerAngles.x,camPastryBagToCup.localEulerAngles.y,camPastryBagToCup.localEulerAngles.z),"time",0.3f,"islocal",true,"easetype",iTween.EaseType.linear));
 		yield return new WaitForSeconds(0.3f);
 		pastryBag.SendMessage("GetControlByPastryBag");
 	}

@@ -68,9 +68,7 @@ public class CupCake_OvenDoor : MonoBehaviour
 		{
 
 			currentPos = Input.mousePosition;
-			// The test is less than 15, not more than 15, so nearly any movement, even a small
-			// downward one, closes the door.
-			if(currentPos.y - previousPos.y < 15f && dragDown && !isAnimating)
+			if(currentPos.y - previousPos.y > 15f && dragDown && !isAnimating)
 			{
 				dragUp = true;
 				isAnimating = true;

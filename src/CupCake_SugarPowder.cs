@@ -38,6 +38,8 @@ public class CupCake_SugarPowder : MonoBehaviour
         {
             iTween.RotateTo(gameObject, iTween.Hash("rotation", new Vector3(0, 180, -50), "time", 0.4f, "islocal", true, "easetype", iTween.EaseType.linear));
             canParticleEmit = true;
+            // A pour still waiting from an earlier press is stopped, so only one runs.
+            StopAllCoroutines();
             StartCoroutine(SugarBoxTiltE());
             _particle.Play();
             soundController.PlaySugarDropSound();

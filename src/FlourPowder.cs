@@ -30,7 +30,9 @@ public class FlourPowder : MonoBehaviour {
 			iTween.RotateTo(gameObject, iTween.Hash("rotation", new Vector3(0, 0, 52f), "time", 0.4f,
 	             "islocal", true, "easetype", iTween.EaseType.linear));
 			canParticleEmit = true;
-			// OnMouseUp stops this loop by clearing canParticleEmit.
+			// OnMouseUp stops this loop by clearing canParticleEmit; a loop still waiting from an
+			// earlier press is stopped here, so only one runs.
+			StopAllCoroutines();
 			StartCoroutine(SugarBoxTiltE());
 			_particle.Play();
 			soundController.PlaySugarDropSound();

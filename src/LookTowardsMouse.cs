@@ -26,6 +26,13 @@ public class LookTowardsMouse : MonoBehaviour
         {
             ChangeRotationTarget();
         }
+
+        // If the target equals the object's position, the direction is zero and LookRotation gets
+        // a zero vector.
+        Quaternion _targetrotation = Quaternion.LookRotation(targetPoint - transform.position);
+        // Slerp covers speed times deltaTime of the remaining turn each frame, so the turn slows as
+        // it nears the target and goes on after the input ends.
+        transform.rotation = Quaternion.Slerp(transform.rotation, _targetrotation, speed * Time.deltaTime);
     }
 
     void ChangeRotationTarget()
@@ -39,12 +46,5 @@ public class LookTowardsMouse : MonoBehaviour
         {
             targetPoint = ray.GetPoint(rayDistance);
         }
-
-        // If the target equals the object's position, the direction is zero and LookRotation gets
-        // a zero vector.
-        Quaternion _targetrotation = Quaternion.LookRotation(targetPoint - transform.position);
-        // Slerp covers speed times deltaTime of the remaining turn each call, so the turn slows as
-        // it nears the target.
-        transform.rotation = Quaternion.Slerp(transform.rotation, _targetrotation, speed * Time.deltaTime);
     }
 }

@@ -562,14 +562,17 @@ public class MANAGER_PizzaMaking : MonoBehaviour
 
 
 	/// <summary>
-	/// Only the mushroom and tomato materials are swapped here. Olive, pepperoni and sauce keep
-	/// their normal textures. The grated cheese shrinks to zero scale over 1 second.
+	/// Every topping material and the sauce take their baked textures. The grated cheese shrinks to
+	/// zero scale over 1 second.
 	/// </summary>
 	public void BakedTexture ()
 	{
 		cheeseParticle.SetActive (false);
 		matMashrom.SetTexture ("_MainTex", mashromBaked);
 		matTomato.SetTexture ("_MainTex", tomatoBaked);
+		matOlive.SetTexture ("_MainTex", oliveBaked);
+		matPepperoni.SetTexture ("_MainTex", pepperoniBaked);
+		matSauce.SetTexture ("_MainTex", sauceBaked);
 		iTween.ScaleTo (gratedCheese.gameObject, iTween.Hash ("scale", new Vector3 (0, 0, 0), "time", 1f, "islocal", true, "easetype", iTween.EaseType.linear));
 	}
 

@@ -82,7 +82,7 @@ public class OvenDoor : MonoBehaviour
         else if (canOperate && mouseDown && !dragUp)
         {
             currentPos = Input.mousePosition;
-            if ((currentPos.y - previousPos.y) < 15 && dragDown && !isAnimating)
+            if ((currentPos.y - previousPos.y) > 15 && dragDown && !isAnimating)
             {
                 dragUp = true;
                 isAnimating = true;
@@ -108,7 +108,7 @@ public class OvenDoor : MonoBehaviour
                 StartCoroutine(AnimationRunningE());
                 _BakingPan.PulloutBakingTrayFromOven();
                 soundController.PlayOvenDoorSound();
-                hintDown.SetActive(true);
+                hintDown.SetActive(false);
             }
         }
     }

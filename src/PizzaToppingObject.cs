@@ -63,7 +63,7 @@ public class PizzaToppingObject : MonoBehaviour
 
     void OnMouseUp()
     {
-        if (_manager._gameState == MANAGER_PizzaMaking.GameState.PizzaMadeNowTopping)
+        if (_manager._gameState == MANAGER_PizzaMaking.GameState.PizzaMadeNowTopping && canDrag)
         {
             canDrag = false;
             if (!isAttached)

@@ -22,12 +22,13 @@ public class Pizza_MainmenuManager : MonoBehaviour
 	private float fill;
 
 	private bool isAnim = true;
+	private IEnumerator popAnim;
 
 	void Start()
 	{
 		_soundController = FindObjectOfType<SoundController>();
 		_adsController = FindObjectOfType<AdsController>();
-		StartCoroutine(PopAnimE());
+		StartCoroutine(popAnim = PopAnimE());
 
 		_fade = FindObjectOfType<Fade>();
 
@@ -43,13 +44,14 @@ public class Pizza_MainmenuManager : MonoBehaviour
 
 	public void PlayButtonMethod()
 	{
+		// Only the first press loads; isAnim is cleared by it.
+		if (!isAnim)
+			return;
 		Exit.stopAtLoading = true;
 		btnGO = playBtnGO;
 
-		// The pulse loop sees this flag only at its next check, so a pass already running still
-		// finishes its scaling.
 		isAnim = false;
-		StopCoroutine(PopAnimE());
+		StopCoroutine(popAnim);
 		playBtnGO.transform.localScale = Vector3.one;
 
 		StartCoroutine(ButtonClickAnimE());

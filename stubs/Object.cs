@@ -150,6 +150,8 @@ namespace UnityEngine
 		/// <summary>Stops that very enumerator only: a new one from the same method is another routine.</summary>
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(routine);
 
+		public void StopAllCoroutines() => Engine.coroutines.ForEach(c => c.done |= c.owner == this);
+
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Engine.now + time });
 	}
 

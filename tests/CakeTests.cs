@@ -112,6 +112,9 @@ public class CakeTests
 		p.Then("click BakingPan", "wait 1.1");
 		Assert.Equal(pan.ovenInsidePos, pan.transform.localPosition);
 		Assert.False(pan._boxCollider.enabled);
+		// Only an upward drag closes the door: a still press does not.
+		p.Then("down OvenDoor", "wait 0.3", "up", "wait 1.2");
+		Assert.Equal(85f, door.localEulerAngles.x, 2);
 		p.Then("down OvenDoor", "point OvenButton", "up", "wait 1.2");
 		Assert.Equal(0f, door.localEulerAngles.x, 2);
 

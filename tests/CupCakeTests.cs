@@ -50,7 +50,8 @@ public class CupCakeTests
 		Assert.Equal(0f, box.transform.localEulerAngles.z, 1);
 		p.Then("wait 0.5");
 		Assert.Equal(paused, box.count);
-		p.Then("down SugarBox", "wait 2.5", "up");
+		// A press released before its pour begins leaves one pour for the next press.
+		p.Then("down SugarBox", "wait 0.1", "up", "down SugarBox", "wait 2.5", "up");
 		Assert.Equal(101, box.count);
 		Near(new Vector3(0.1505f, 0.101f, 0.1505f), T(p, "BowlSugar").localScale);
 
@@ -155,6 +156,8 @@ public class CupCakeTests
 		p.Then("click Tray", "wait 1.1");
 		Near(pan.ovenInsidePos, pan.transform.localPosition);
 		Assert.False(pan._boxCollider.enabled || On(p, "TrayHintUp"));
+		p.Then("down OvenDoor", "wait 0.3", "up", "wait 1.2");
+		Assert.Equal(85f, door.transform.localEulerAngles.x, 1);
 		p.Then("down OvenDoor", "point 640 500", "up", "wait 1.2");
 		Assert.Equal(0f, door.transform.localEulerAngles.x, 1);
 		Assert.True(button.canIgniteOn && On(p, "OvenDoorBtnHint"));

@@ -18,13 +18,17 @@ public class MainmenuTests
 		Assert.Equal(new Vector3(0f, 0f, -9f), p.Find("PizzaChef").transform.localPosition);
 		Assert.True(p.Printed("[anim] Valentine happy"));
 
-		// The character turns toward the pointer only while the button is held.
+		// The character takes the pointer as its target only while the button is held, and after a short
+		// press it turns on until it faces the pointer's point on the ground.
 		var chef = p.Find("Chef").transform;
 		p.Then("point 100 300");
 		float before = chef.eulerAngles.y;
-		p.Then("down", "wait 1");
+		p.Then("down", "wait 0.02", "up", "point 1200 300", "wait 2");
 		Assert.NotEqual(before, chef.eulerAngles.y, 1);
 		Assert.InRange(chef.eulerAngles.y, 180f, 360f);
+		var ray = Camera.main.ScreenPointToRay(new Vector3(100f, 300f, 0f));
+		new Plane(Vector3.up, chef.position).Raycast(ray, out float distance);
+		Assert.True(Vector3.Dot(chef.rotation * Vector3.forward, (ray.GetPoint(distance) - chef.position).normalized) > 0.9999f);
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class PizzaMakingTests
 		Assert.True(p.Find("CollanderPowder").transform.localScale.y > 8f + 0.35f * count - 0.01f);
 		p.Then("wait 1");
 		Assert.Equal(count, flour.count);
-		p.Then("down FlourBag", "wait 4", "up", "wait 1.5");
+		p.Then("down FlourBag", "wait 0.1", "up", "down FlourBag", "wait 4", "up", "wait 1.5");
 		p.InOrder("[sound] play sugarDrop", "[sound] stop sugarDrop", "[sound] play sugarDrop", "[sound] stop sugarDrop");
 		Assert.Equal(101, flour.count);
 		Assert.False(p.Find("FlourBag").activeSelf);
@@ -241,8 +241,11 @@ public class PizzaSauceToFinishTests
 		Assert.Equal(0, held.gameObject.layer);
 		p.Then("ui Olive", "point 100 650");
 		Assert.Equal(2, Host.Objects.Count(o => o.name == "OliveTopping(Clone)"));
+		int done = p.Lines.Count(l => l == "[sound] doneEffect");
 		p.Then("up", "wait 0.1");
 		Assert.Single(Host.Objects, o => o.name == "OliveTopping(Clone)");
+		// The placed olive takes no part in the other's release.
+		Assert.Equal(done, p.Lines.Count(l => l == "[sound] doneEffect"));
 
 		p.Then("ui Cheese", "point PizzaPan");
 		Assert.True(p.Get<SpriteRenderer>("CheeseMoveable").enabled);
@@ -267,11 +270,13 @@ public class PizzaSauceToFinishTests
 		Assert.Equal(85f, p.Find("OvenDoor").transform.localEulerAngles.x, 1);
 		Assert.Equal(new Vector3(-4.35f, -9.9f, 7.83f), Pos(p, "PizzaPan"));
 
-		p.Then("click PizzaPan", "wait 1.2", "down OvenDoor", "point 640 500", "up", "wait 1.5", "click OvenButton", "wait 6");
+		p.Then("click PizzaPan", "wait 1.2", "down OvenDoor", "wait 0.3", "up", "wait 1.5");
+		Assert.Equal(85f, p.Find("OvenDoor").transform.localEulerAngles.x, 1);
+		p.Then("down OvenDoor", "point 640 500", "up", "wait 1.5", "click OvenButton", "wait 6");
 		Assert.True(p.Get<Light>("OvenLight").enabled);
 		Assert.True(p.Printed("[sound] play baking"));
 		Assert.Equal("MashromBaked", p.Get<MANAGER_PizzaMaking>("Manager").matMashrom.mainTexture.name);
-		Assert.Equal("OliveNormal", p.Get<MANAGER_PizzaMaking>("Manager").matOlive.mainTexture.name);
+		Assert.Equal("OliveBaked", p.Get<MANAGER_PizzaMaking>("Manager").matOlive.mainTexture.name);
 		p.Then("wait 14");
 		Assert.False(p.Get<Light>("OvenLight").enabled);
 		Assert.Equal(Vector3.zero, p.Find("GratedCheese").transform.localScale);

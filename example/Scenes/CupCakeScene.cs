@@ -54,16 +54,6 @@ public static class CupCakeScene
 		return marker;
 	}
 
-	/// <summary>A marker for the moves that pass the rotation's x, y, z as angles (about 0): it keeps the
-	/// parent's rotation and stands back from the station along the parent's forward.</summary>
-	static Transform Facing(string name, Vector3 station, float distance)
-	{
-		var marker = Obj(name, parent).transform;
-		marker.localRotation = Quaternion.identity;
-		marker.position = station - parent.rotation * Vector3.forward * distance;
-		return marker;
-	}
-
 	static void Sugar()
 	{
 		m.weightMachine = Obj("WeightMachine", null, new Vector3(7.5f, 0f, 9f));
@@ -83,7 +73,7 @@ public static class CupCakeScene
 		m.posBowlForButter = Obj("PosBowlForButter", null, new Vector3(4.3f, 0.15f, 9f)).transform;
 		m.egg1 = Obj("Egg1", null, new Vector3(4.9f, 0.05f, 8.8f), false);
 		m.egg2 = Obj("Egg2", null, new Vector3(5.1f, 0.05f, 8.8f), false);
-		m.camFryingPan = Facing("CamFryingPan", new Vector3(4.6f, 0.1f, 9f), 2f);
+		m.camFryingPan = View("CamFryingPan", new Vector3(4f, 1.6f, 7.5f), new Vector3(4.6f, 0.1f, 9f));
 	}
 
 	static void Cups()
@@ -100,8 +90,8 @@ public static class CupCakeScene
 		pan.hintDown = Obj("TrayHintDown", tray.transform, new Vector3(0f, 0.5f, 0f), false);
 		pan._cupCakeManager = m;
 		pan.cameraGO = camera.gameObject;
-		m.camCupSelection = Facing("CamCupSelection", tray.transform.position, 1.8f);
-		m.camPastryBagToCup = Facing("CamPastryBagToCup", new Vector3(5f, 0f, 0f), 1.8f);
+		m.camCupSelection = View("CamCupSelection", new Vector3(5.4f, 1.2f, -1.3f), tray.transform.position);
+		m.camPastryBagToCup = View("CamPastryBagToCup", new Vector3(4.6f, 1.1f, -1.4f), new Vector3(5f, 0f, 0f));
 
 		var bag = Box("PastryBag", null, new Vector3(4f, 0.4f, 9.3f), new Vector3(0.15f, 0.4f, 0.15f)).Add<CupCake_PastryBag>();
 		bag.GetComponent<BoxCollider>().center = new Vector3(0f, 0.25f, 0f);
