@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Sugar box: while held, it tilts, pours, and grows the bowl's sugar until enough ticks have
+/// Flour bag: while held, it tilts, pours, and grows the poured flour until enough ticks have
 /// passed.
 /// </summary>
 public class FlourPowder : MonoBehaviour {
@@ -33,7 +33,7 @@ public class FlourPowder : MonoBehaviour {
 			// OnMouseUp stops this loop by clearing canParticleEmit; a loop still waiting from an
 			// earlier press is stopped here, so only one runs.
 			StopAllCoroutines();
-			StartCoroutine(SugarBoxTiltE());
+			StartCoroutine(FlourBagTiltE());
 			_particle.Play();
 			soundController.PlaySugarDropSound();
 		}
@@ -49,7 +49,7 @@ public class FlourPowder : MonoBehaviour {
         }
 	}
 
-	IEnumerator SugarBoxTiltE () {
+	IEnumerator FlourBagTiltE () {
 		yield return new WaitForSeconds(0.3f);
 		// count carries over between presses. The step finishes after 101 ticks of at least 0.02 s
 		// each, about 2 s of pouring in total.
