@@ -247,7 +247,7 @@ public class CupCake_Manager : MonoBehaviour
 	IEnumerator NowFillCupWithMixtureE()
 	{
 		Debug.Log("Now fill with mixture");
-		iTween.MoveTo(cupSelectSideBar.gameObject,iTween.Hash("position",new Vector3(300,0,0),"time",0.4f,"islocal",true,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(cupSelectSideBar.gameObject,iTween.Hash("position",new Vector3(300,0,0),"time",animSpeed,"islocal",true,"easetype",iTween.EaseType.linear));
 		yield return new WaitForSeconds(0.5f);
 		iTween.MoveTo(cameraGO.gameObject,iTween.Hash("position",new Vector3(camPastryBagToCup.localPosition.x,camPastryBagToCup.localPosition.y,camPastryBagToCup.localPosition.z),"time",0.3f,"islocal",true,"easetype",iTween.EaseType.linear));
 		iTween.RotateTo(cameraGO.gameObject,iTween.Hash("rotation",new Vector3(camPastryBagToCup.localEulerAngles.x,camPastryBagToCup.localEulerAngles.y,camPastryBagToCup.localEulerAngles.z),"time",0.3f,"islocal",true,"easetype",iTween.EaseType.linear));
