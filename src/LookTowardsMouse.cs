@@ -29,10 +29,10 @@ public class LookTowardsMouse : MonoBehaviour
 
         // If the target equals the object's position, the direction is zero and LookRotation gets
         // a zero vector.
-        Quaternion _targetrotation = Quaternion.LookRotation(targetPoint - transform.position);
+        Quaternion targetRotation = Quaternion.LookRotation(targetPoint - transform.position);
         // Slerp covers speed times deltaTime of the remaining turn each frame, so the turn slows as
         // it nears the target and goes on after the input ends.
-        transform.rotation = Quaternion.Slerp(transform.rotation, _targetrotation, speed * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, speed * Time.deltaTime);
     }
 
     void ChangeRotationTarget()
