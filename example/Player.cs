@@ -1,4 +1,4 @@
-// The player's commands (shared/PLAYER.md): each typed line moves the pointer, presses, waits, sends a
+// The player's commands: each typed line moves the pointer, presses, waits, sends a
 // message or shows an object, and runs the frames it takes on the engine stand-in.
 using System;
 using System.Collections.Generic;

@@ -173,7 +173,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>One frame, in the order of shared/ENGINE.md.</summary>
+		/// <summary>One frame: input, mouse messages, triggers, Start, Update, Invoke calls, coroutines, destroys.</summary>
 		internal static void Frame()
 		{
 			frame++;
